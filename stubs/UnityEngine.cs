@@ -258,7 +258,7 @@ namespace UnityEngine
                 {
                     f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
                 }
-                else if (t == typeof(UnityEvent) || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) || t.IsDefined(typeof(SerializableAttribute)) && t.IsClass && !t.IsSubclassOf(typeof(Object)))
+                else if (t == typeof(UnityEvent) || t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) || t.IsDefined(typeof(SerializableAttribute)) && t.GetConstructor(Type.EmptyTypes) != null && !t.IsSubclassOf(typeof(Object)))
                 {
                     var v = Activator.CreateInstance(t);
                     InitFields(v);
@@ -559,7 +559,14 @@ namespace UnityEngine
         };
 
         public static string ToJson(object obj) => JsonConvert.SerializeObject(obj, settings);
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) => JsonConvert.PopulateObject(json, objectToOverwrite, settings);
+        /// <summary>Leaves the object as it is when json is empty.</summary>
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            if (!string.IsNullOrEmpty(json))
+            {
+                JsonConvert.PopulateObject(json, objectToOverwrite, settings);
+            }
+        }
 
         sealed class FieldsOnly : DefaultContractResolver
         {
