@@ -244,13 +244,17 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The engine serializes public and [SerializeField] fields that are not [NonSerialized].</summary>
+        internal static bool Serialized(FieldInfo f) =>
+            (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute));
+
         /// <summary>As the engine's serializer does, gives empty serialized arrays, lists, events and [Serializable] classes.</summary>
         internal static void InitFields(object o)
         {
             foreach (var f in o.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
                 var t = f.FieldType;
-                if (f.GetValue(o) != null || !(f.IsPublic || f.IsDefined(typeof(SerializeField))) || f.IsDefined(typeof(NonSerializedAttribute)))
+                if (f.GetValue(o) != null || !Serialized(f))
                 {
                     continue;
                 }
@@ -571,7 +575,7 @@ namespace UnityEngine
         {
             protected override List<MemberInfo> GetSerializableMembers(Type objectType) =>
                 objectType.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    .Where(f => (f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute)))
+                    .Where(Engine.Serialized)
                     .ToList<MemberInfo>();
 
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
