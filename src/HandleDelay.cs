@@ -16,8 +16,8 @@ public class HandleDelay : MonoBehaviour
     public HandleType handleType;
     public GameObject[] targets;
     /// <summary>
-    /// The random-delay fields are shown only when DelayWithRandom is on; only the fixed Delay is
-    /// waited on here.
+    /// The random-delay fields are shown only when DelayWithRandom is on; the wait is then a random
+    /// time between DalayRamdom.x and .y, else the fixed Delay.
     /// </summary>
     [Header("使用随机")]
     public bool DelayWithRandom;
@@ -31,7 +31,7 @@ public class HandleDelay : MonoBehaviour
         // Scale is reset before the wait, so the object shows at unit scale during the delay.
         transform.localScale = Vector3.one;
         // Scaled time, so a Time.timeScale of 0 holds the action back.
-        yield return new WaitForSeconds(Delay);
+        yield return new WaitForSeconds(DelayWithRandom ? Random.Range(DalayRamdom.x, DalayRamdom.y) : Delay);
         switch (handleType)
         {
             case HandleType.Destroy:

@@ -148,5 +148,15 @@ public class RuleTests : World
         Assert.False(target == null);
         Do("wait 0.2");
         Assert.True(target == null);
+
+        target = new GameObject("Target");
+        delay = new GameObject("Delay").AddComponent<HandleDelay>();
+        delay.targets = new[] { target };
+        delay.DelayWithRandom = true;
+        delay.DalayRamdom = new Vector2(2, 3);
+        Do("wait 1.9");
+        Assert.False(target == null);
+        Do("wait 1.2");
+        Assert.True(target == null);
     }
 }
