@@ -36,13 +36,13 @@ public class Ads : SingleMonoDontDestroyOnLoad<Ads>
     }
 
     /// <summary>
-    /// Hides first, then shows only when an icon is ready and the ad location is open; otherwise
-    /// closes and refreshes.
+    /// Hides first, then shows only outside plain Game mode, when an icon is ready and the ad location
+    /// is open; otherwise closes and refreshes.
     /// </summary>
     public void Show()
     {
         icon.gameObject.SetActive(false);
-        if (TJMain.Instance.isIconReady() && TJSDKBase.Instance.GetAdLocState() == BelviNia.TJAndroid.Ads.AdLocation.AdLocState.Open)
+        if (SingleMono<GameManager>.Instance.programRunMode != GameManager.ProgramRunMode.Game && TJMain.Instance.isIconReady() && TJSDKBase.Instance.GetAdLocState() == BelviNia.TJAndroid.Ads.AdLocation.AdLocState.Open)
         {
             icon.gameObject.SetActive(true);
             iconDataItem = TJMain.Instance.GetIconData();

@@ -97,9 +97,10 @@ public class RuleTests : World
     }
 
     [Fact]
-    public void GameModeHidesTheRewardSkipAndBanner()
+    public void GameModeHidesTheIconRewardSkipAndBanner()
     {
         Start(Mode.Game);
+        Assert.Null(Find("AdIcon"));
         Assert.Null(Find("GetCoins"));
         Do("click 1");
         Assert.Null(Find("Skip"));
