@@ -424,9 +424,14 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public string tag => gameObject.tag;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public T GetComponent<T>() => gameObject.GetComponent<T>();
+        public T GetComponent<T>() => destroyed ? throw new MissingReferenceException($"The {GetType().Name} has been destroyed") : gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
     }
 
     public class Transform : Component

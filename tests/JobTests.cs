@@ -151,6 +151,10 @@ public class JobTests : World
         Assert.Null(Find("SoundOff"));
         Do("click 1");
         Assert.False(Get<AudioSource>("Sounds").enabled);
+        Find("Sounds").AddComponent<AudioControl>();
+        Do("touch Floor", "click FailMenu", "click SoundOn");
+        Assert.Contains("\"voiceOn\":true", Saved);
+        Do("click SoundOff");
         Restart();
         Assert.NotNull(Find("SoundOn"));
         Assert.False(Get<AudioSource>("Music").mute);
