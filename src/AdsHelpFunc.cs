@@ -20,8 +20,7 @@ public class AdsHelpFunc : MonoBehaviour
     }
     public void GotMoneyByAds()
     {
-        // In development mode coins are granted directly, and the rewarded ad below can still
-        // grant a second 500.
+        // In development mode coins are granted directly, without the rewarded ad below.
         if (SingleMono<GameManager>.Instance.programRunMode == GameManager.ProgramRunMode.Game_Development)
         {
             SingleMono<GameManager>.Instance.saveData.Money += 500;
@@ -30,7 +29,7 @@ public class AdsHelpFunc : MonoBehaviour
             // not stop when this object is hidden.
             SingleMono<GameManager>.Instance.StartCoroutine(cdProcess());
         }
-        if (TJSDKBase.Instance.IsIncentReady())
+        else if (TJSDKBase.Instance.IsIncentReady())
         {
             TJSDKBase.Instance.ShowIncent((b) =>
             {
