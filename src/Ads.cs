@@ -23,9 +23,9 @@ public class Ads : SingleMonoDontDestroyOnLoad<Ads>
         Show();
     }
 
-    private void SceneManager_sceneLoaded(Scene sceneName, LoadSceneMode arg1)
+    private void SceneManager_sceneLoaded(Scene scene, LoadSceneMode mode)
     {
-        if (sceneName.name == "GameMenu")
+        if (scene.name == "GameMenu")
         {
             Show();
         }
