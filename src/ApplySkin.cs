@@ -17,8 +17,8 @@ public class ApplySkin : MonoBehaviour
     public SkinType skinType;
     private void Start()
     {
-        var curSkin = SingleMono<GameManager>.Instance;
-        var pics = skinType == SkinType.Noodle ? curSkin.skinInfosNoodle[curSkin.saveData.curSkinNoodle].pics : curSkin.skinInfosWan[curSkin.saveData.curSkinWan].pics;
+        var gameManager = SingleMono<GameManager>.Instance;
+        var pics = skinType == SkinType.Noodle ? gameManager.skinInfosNoodle[gameManager.saveData.curSkinNoodle].pics : gameManager.skinInfosWan[gameManager.saveData.curSkinWan].pics;
 
         // Wan2 starts two sprites into the Wan skin, so images[0] gets pics[2].
         var stateSkipOffset = skinType == SkinType.Wan2 ? 2 : 0;
