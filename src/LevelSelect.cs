@@ -26,8 +26,8 @@ public class LevelSelect : MonoBehaviour
             level.transform.localScale = Vector3.one;
             // Copied so each click handler keeps its own level number.
             int c = i;
-            var falg = SingleMono<GameManager>.Instance.saveData.levelSaveInfos.FirstOrDefault(q => q.level == i);
-            if (falg != null && falg.Finish)
+            var levelSaveInfo = SingleMono<GameManager>.Instance.saveData.levelSaveInfos.FirstOrDefault(q => q.level == i);
+            if (levelSaveInfo != null && levelSaveInfo.Finish)
             {
                 level.OnFinish();
             }
