@@ -11,7 +11,7 @@ namespace BelviNia.TJAndroid.TJMiniAd
 			icon,
 			insert
 	}
-;
+
 	public enum SHOWSTYLE
 	{
 			icon,
