@@ -1,7 +1,7 @@
 using UnityEngine;
 namespace VELMENEX.DevKit.Game.AD
 {
-	//枚举对应设备的goravity
+	//枚举对应设备的gravity
 	public enum Place
 	{
 			LEFT=3,
